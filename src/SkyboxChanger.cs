@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SkyboxChanger : MonoBehaviour
+{
+
+    public Material[] Skyboxes;
+    private Dropdown _dropdown; 
+
+    public void Awake()
+    {
+        _dropdown = GetComponent<Dropdown>();
+    }
+
+    public void ChangeSkybox()
+    {
+        // The dropdown's option index picks the material, so array order must match option order.
+        RenderSettings.skybox = Skyboxes[_dropdown.value];
+    }
+}
