@@ -10,8 +10,8 @@ public class HighScore : MonoBehaviour
         // The static score is read only once, when this object starts; later changes to it are not
         // seen.
         newHighScoreLvl1 = ObjectiveCheck.level1TotalScore;
-        newHighScoreLvl2 = ObjectiveCheck.level1TotalScore;
-        newHighScoreLvl3 = ObjectiveCheck.level1TotalScore;
+        newHighScoreLvl2 = ObjectiveCheck.level2TotalScore;
+        newHighScoreLvl3 = ObjectiveCheck.level3TotalScore;
 
     }
 

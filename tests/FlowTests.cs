@@ -1,0 +1,73 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class FlowTests
+{
+    [Fact]
+    public void EachStageHandsControlToOneVehicle()
+    {
+        Scene scene = Play.Level(1);
+        Play.Wait(3.5f);
+        Assert.Equal(1, scene.quest.questNum);
+        Assert.StartsWith("Level1 Start", scene.quest.questTextLog.text);
+        Assert.True(scene.quest.parkingButton.activeSelf);
+        Assert.True(scene.quest.truckCam.activeSelf);
+        Assert.False(scene.quest.flCam.activeSelf);
+        Assert.True(scene.forklift.GetComponent<Rigidbody>().isKinematic);
+        Assert.Equal(1000, scene.forklift.wheels[0].brakeTorque);
+        Assert.Equal(0, scene.truck.wheels[0].brakeTorque);
+
+        scene.parkingButton.ParkedHere();
+        Play.Wait(3.5f);
+        Assert.Equal(2, scene.quest.questNum);
+        Assert.StartsWith("Manuever the forklift", scene.quest.questTextLog.text);
+        Assert.False(scene.quest.parkingButton.activeSelf);
+        Assert.True(scene.quest.flCam.activeSelf);
+        Assert.False(scene.quest.truckCam.activeSelf);
+        Assert.False(scene.forklift.GetComponent<Rigidbody>().isKinematic);
+        Assert.True(scene.truck.GetComponent<Rigidbody>().isKinematic);
+        Assert.Equal(0, scene.forklift.wheels[0].brakeTorque);
+        Assert.Equal(1000, scene.truck.wheels[0].brakeTorque);
+
+        Play.Press(KeyCode.P);
+        Play.Wait(1);
+        Assert.Equal(3, scene.quest.questNum);
+    }
+
+    [Fact]
+    public void CountdownColoursByTimeLeftAndTimeUpEndsTheGame()
+    {
+        Scene scene = Play.Level(1);
+        Play.Wait(3.5f);
+        Play.Press(KeyCode.P);
+        Play.Wait(3.5f);
+        Play.Press(KeyCode.P);
+        while (!scene.quest.timer.activeSelf)
+            Engine.Frame(0.02f);
+        Engine.Frame(0.02f);
+        Text timer = scene.countdown.textDisplay;
+        Assert.Equal("10:03", timer.text);
+        Assert.Equal(Color.white, timer.color);
+
+        scene.countdown.totalTime = 119.61f;
+        Engine.Frame(0.02f);
+        Assert.Equal("02:00", timer.text);
+        Assert.Equal(Color.yellow, timer.color);
+        scene.countdown.totalTime = 30;
+        Engine.Frame(0.02f);
+        Assert.Equal(Color.red, timer.color);
+
+        scene.countdown.totalTime = 0.01f;
+        Play.Wait(0.1f);
+        Assert.True(CountdownTimer.timeRunsOut);
+        Assert.True(scene.quest.timesUpText.activeSelf);
+        Assert.True(scene.quest.gameOverMenu.activeSelf);
+        Assert.False(scene.quest.pauseButton.activeSelf);
+        Assert.Equal(1000, scene.forklift.wheels[0].brakeTorque);
+        Assert.Equal(1000, scene.truck.wheels[0].brakeTorque);
+        float stopped = scene.countdown.totalTime;
+        Play.Wait(1);
+        Assert.Equal(stopped, scene.countdown.totalTime);
+    }
+}
