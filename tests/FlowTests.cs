@@ -12,27 +12,29 @@ public class FlowTests
         Assert.Equal(1, scene.quest.questNum);
         Assert.StartsWith("Level1 Start", scene.quest.questTextLog.text);
         Assert.True(scene.quest.parkingButton.activeSelf);
-        Assert.True(scene.quest.truckCam.activeSelf);
-        Assert.False(scene.quest.flCam.activeSelf);
-        Assert.True(scene.forklift.GetComponent<Rigidbody>().isKinematic);
-        Assert.Equal(1000, scene.forklift.wheels[0].brakeTorque);
-        Assert.Equal(0, scene.truck.wheels[0].brakeTorque);
+        AssertInUse(scene, false);
 
         scene.parkingButton.ParkedHere();
         Play.Wait(3.5f);
         Assert.Equal(2, scene.quest.questNum);
         Assert.StartsWith("Manuever the forklift", scene.quest.questTextLog.text);
         Assert.False(scene.quest.parkingButton.activeSelf);
-        Assert.True(scene.quest.flCam.activeSelf);
-        Assert.False(scene.quest.truckCam.activeSelf);
-        Assert.False(scene.forklift.GetComponent<Rigidbody>().isKinematic);
-        Assert.True(scene.truck.GetComponent<Rigidbody>().isKinematic);
-        Assert.Equal(0, scene.forklift.wheels[0].brakeTorque);
-        Assert.Equal(1000, scene.truck.wheels[0].brakeTorque);
+        AssertInUse(scene, true);
 
         Play.Press(KeyCode.P);
         Play.Wait(1);
         Assert.Equal(3, scene.quest.questNum);
+    }
+
+    // The vehicle not in use is parked, kinematic and off camera.
+    static void AssertInUse(Scene scene, bool forklift)
+    {
+        Assert.Equal(forklift, scene.quest.flCam.activeSelf);
+        Assert.Equal(!forklift, scene.quest.truckCam.activeSelf);
+        Assert.Equal(!forklift, scene.forklift.GetComponent<Rigidbody>().isKinematic);
+        Assert.Equal(forklift, scene.truck.GetComponent<Rigidbody>().isKinematic);
+        Assert.Equal(forklift ? 0 : 1000, scene.forklift.wheels[0].brakeTorque);
+        Assert.Equal(forklift ? 1000 : 0, scene.truck.wheels[0].brakeTorque);
     }
 
     [Fact]
