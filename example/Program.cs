@@ -35,6 +35,8 @@ static class Program
     static bool Run(Scene scene, string[] words)
     {
         string rest = string.Join(" ", words.Skip(1));
+        // An axis name may be two words; the value comes last.
+        string axis = string.Join(" ", words.Skip(1).SkipLast(1));
         Collider item = null, place = null;
         bool itemAndPlace = words.Length == 3 && scene.items.TryGetValue(words[1], out item) && scene.places.TryGetValue(words[2], out place);
         switch (words[0])
@@ -49,8 +51,8 @@ static class Program
                 Engine.Frame(FrameTime);
                 Engine.SetKey(key, false);
                 return true;
-            case "axis" when Axes.Contains(string.Join(" ", words.Skip(1).SkipLast(1))) && float.TryParse(words[^1], out float value):
-                Engine.SetAxis(string.Join(" ", words.Skip(1).SkipLast(1)), value);
+            case "axis" when Axes.Contains(axis) && float.TryParse(words[^1], out float value):
+                Engine.SetAxis(axis, value);
                 Engine.Frame(FrameTime);
                 return true;
             case "button" when words.Length == 3 && words[1] == "Fire2" && (words[2] == "1" || words[2] == "0"):
