@@ -9,26 +9,28 @@ public class CamCollision : MonoBehaviour
 
     void Start()
     {
-
+		// The camera's own distance, kept while nothing stands between it and this object.
+		camDistance = cam.GetComponent<CameraFollow>().distanceFromTarget;
     }
 
     // Update is called once per frame
     void Update()
     {
-		// Points from the camera to this object, so the ray below goes on away from the camera.
-		Vector3 direction = transform.position - cam.transform.position;
+		// Points from this object to the camera, so the ray below finds what stands between them.
+		Vector3 direction = cam.transform.position - transform.position;
 		RaycastHit hit;
-		// The camera must carry a CameraFollow component, or this throws every frame.
-		float currentDistance = cam.GetComponent<CameraFollow>().distanceFromTarget;
+		float currentDistance;
 		if (Physics.Raycast(transform.position, direction, out hit, maxDistanceToCamera, layers))
 		{
 			float distance = Vector3.Distance(transform.position, hit.point);
-			currentDistance -= distance;
+			currentDistance = distance;
 		}
         else
         {
-			currentDistance -= maxDistanceToCamera;
+			currentDistance = camDistance;
         }
+		// The camera must carry a CameraFollow component, or this throws every frame.
+		cam.GetComponent<CameraFollow>().distanceFromTarget = currentDistance;
 		Debug.DrawRay(transform.position, direction * 1000, Color.green);
 	}
 

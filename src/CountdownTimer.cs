@@ -34,6 +34,8 @@ public class CountdownTimer : MonoBehaviour {
 
     public void UpdateTimer(float totalSeconds)
     {
+        // The last frame can take the time just below zero; it shows as 00:00.
+        totalSeconds = Mathf.Max(totalSeconds, 0);
         int minutes = Mathf.FloorToInt(totalSeconds / 60f);
         // Rounding can give 60. For example, 119.6 s gives 1 min and 60 s, and the carry below
         // turns that into 02:00.

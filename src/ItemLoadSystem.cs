@@ -235,6 +235,9 @@ public class ItemLoadSystem : MonoBehaviour
         //Checks if the item is present in the list
         if (load.Contains(other.gameObject))
         {
+            // The item's place among those of its tag in load is its entry's place in that type's list.
+            int index = load.FindAll(item => item.tag == other.gameObject.tag).IndexOf(other.gameObject);
+
             //Cheks if item is plate
             if (other.gameObject.tag == "Plate")
             {
@@ -260,9 +263,9 @@ public class ItemLoadSystem : MonoBehaviour
                 }
                 else
                 {
-                    // Drops the most recent entry, whichever item left, because entries hold no
-                    // link to their object.
-                    plateList.RemoveAt(plateList.Count-1);
+                    // Drops the leaving item's entry and rebuilds the text from what is left.
+                    plateList.RemoveAt(index);
+                    newPlateInfo = string.Join("\r\n", plateList) + "\r\n";
                 }
             }
 
@@ -285,7 +288,8 @@ public class ItemLoadSystem : MonoBehaviour
                 }
                 else
                 {
-                    beamList.RemoveAt(beamList.Count-1);
+                    beamList.RemoveAt(index);
+                    newBeamInfo = string.Join("\r\n", beamList) + "\r\n";
                 }
             }
 
@@ -307,7 +311,8 @@ public class ItemLoadSystem : MonoBehaviour
                 }
                 else
                 {
-                    tubeList.RemoveAt(tubeList.Count-1);
+                    tubeList.RemoveAt(index);
+                    newTubeInfo = string.Join("\r\n", tubeList) + "\r\n";
                 }
 
             }
@@ -330,7 +335,8 @@ public class ItemLoadSystem : MonoBehaviour
                 }
                 else
                 {
-                    bundleList.RemoveAt(bundleList.Count-1);
+                    bundleList.RemoveAt(index);
+                    newBundleInfo = string.Join("\r\n", bundleList) + "\r\n";
                 }
             }
 
@@ -351,8 +357,8 @@ public class ItemLoadSystem : MonoBehaviour
                 }
                 else
                 {
-                    
-                    frameList.RemoveAt(frameList.Count-1);
+                    frameList.RemoveAt(index);
+                    newFrameInfo = string.Join("\r\n", frameList) + "\r\n";
                 }
 
             }
@@ -374,7 +380,8 @@ public class ItemLoadSystem : MonoBehaviour
                 }
                 else
                 {
-                    blocksList.RemoveAt(blocksList.Count-1);
+                    blocksList.RemoveAt(index);
+                    newBlocksInfo = string.Join("\r\n", blocksList) + "\r\n";
                 }
             }
 
@@ -417,12 +424,14 @@ public class ItemLoadSystem : MonoBehaviour
 
     private void loadInfoText()
     {
+        //the status first, so the text below shows the band of this weight
+        WeightCheck();
         //this display the current itinerary and total weight of the load.
         weightInfo.text = "Weight on Platform: " + totalWeight + "\r\n" + weightStatus;
         // Types are listed in a fixed order: beams, tubes, bundles, frames, blocks, plates.
         loadInfo.text = newBeamInfo + newTubeInfo + newBundleInfo + newFrameInfo+ newBlocksInfo + newPlateInfo;
 
-        //call the method for the weight status
+        //call the method for the weight status again: an empty platform blanks the text
         WeightCheck();
     }
 

@@ -57,10 +57,12 @@ public class LoadDetector : MonoBehaviour
     }
 
     /// <summary>
-    /// Drops the last percentage of the leaving item's type, as UnloadingArea does.
+    /// Drops the leaving item's own percentage, as UnloadingArea does.
     /// </summary>
     private void OnTriggerExit(Collider other)
     {
+        // The item's place among those of its tag in load is its percentage's place in the list.
+        int index = load.FindAll(item => item.tag == other.gameObject.tag).IndexOf(other.gameObject);
         if (!load.Remove(other.gameObject))
             return;
 
@@ -71,6 +73,6 @@ public class LoadDetector : MonoBehaviour
             dpList = bundleList;
         else if (other.gameObject.tag == "Plate")
             dpList = plateList;
-        dpList.RemoveAt(dpList.Count - 1);
+        dpList.RemoveAt(index);
     }
 }

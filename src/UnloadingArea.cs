@@ -160,10 +160,11 @@ public class UnloadingArea : MonoBehaviour
     /// <param name="other"></param>
     private void OnTriggerExit(Collider other)
     {
-        // Only objects counted on entry are uncounted here. The last recorded percentage is
-        // dropped, not necessarily the one for this object.
+        // Only objects counted on entry are uncounted here, each with its own percentage.
         if (load.Contains(other.gameObject))//если лист объекта содержит такой объект
         {
+            // The object's place among those of its tag in load is its percentage's place in the list.
+            int index = load.FindAll(item => item.tag == other.gameObject.tag).IndexOf(other.gameObject);
             if (framesArea && other.gameObject.tag == "Frame")//если это рамы и тэг равен раме
             {
                 load.Remove(other.gameObject);
@@ -172,7 +173,7 @@ public class UnloadingArea : MonoBehaviour
                 if (frameQuantity == 0)
                     frameList.Clear();
                 else
-                    frameList.RemoveAt(frameList.Count - 1);
+                    frameList.RemoveAt(index);
                 QuantityGoalCheck();
             }
             if (blocksArea && other.gameObject.tag == "Blocks")//если это блоки и тэг равен блоку
@@ -182,7 +183,7 @@ public class UnloadingArea : MonoBehaviour
                 if (blocksQuantity == 0)
                     blocksList.Clear();
                 else
-                    blocksList.RemoveAt(blocksList.Count - 1);
+                    blocksList.RemoveAt(index);
                 QuantityGoalCheck();
             }
             if (platesArea && other.gameObject.tag == "Plate")//если это плиты и тэг равен плите
@@ -196,7 +197,7 @@ public class UnloadingArea : MonoBehaviour
 
                 }
                 else
-                    plateList.RemoveAt(plateList.Count - 1);
+                    plateList.RemoveAt(index);
                 QuantityGoalCheck();
             }
         }

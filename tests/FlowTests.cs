@@ -63,6 +63,7 @@ public class FlowTests
         scene.countdown.totalTime = 0.01f;
         Play.Wait(0.1f);
         Assert.True(CountdownTimer.timeRunsOut);
+        Assert.Equal("00:00", timer.text);
         Assert.True(scene.quest.timesUpText.activeSelf);
         Assert.True(scene.quest.gameOverMenu.activeSelf);
         Assert.False(scene.quest.pauseButton.activeSelf);

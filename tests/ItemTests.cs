@@ -42,6 +42,8 @@ public class ItemTests
         Assert.Equal(1200, scene.platform.totalWeight);
         Assert.Equal("Item: Beam Weight: 500kg DP: 100/100\r\nItem: Bundle of Tubes Weight: 600kg DP: 80/80\r\nItem: Plate Weight: 100kg DP: 50/50\r\n", scene.loadInfo.text);
 
+        Engine.Collide(scene.items["Beam2"], scene.floor, new Vector3(0, 10, 0));
+        Play.Wait(0.1f);
         Engine.Touch(scene.items["Beam2"], platform);
         Play.Wait(0.1f);
         Assert.Equal(Color.yellow, scene.weightText.color);
@@ -56,6 +58,11 @@ public class ItemTests
         Play.Wait(0.1f);
         Assert.Equal(2200, scene.platform.totalWeight);
         Assert.DoesNotContain("Plate", scene.loadInfo.text);
+
+        // One of two beams leaves: the board keeps the other's line.
+        Engine.Part(scene.items["Beam1"], platform);
+        Play.Wait(0.1f);
+        Assert.Equal("Item: Beam Weight: 500kg DP: 90/100\r\nItem: Bundle of Tubes Weight: 600kg DP: 80/80\r\nItem: Bundle of Tubes Weight: 600kg DP: 80/80\r\n", scene.loadInfo.text);
     }
 
     [Fact]
@@ -63,6 +70,8 @@ public class ItemTests
     {
         Scene scene = Play.Level(2);
         Play.ToStage(scene, 3);
+        Engine.Collide(scene.items["Frame1"], scene.floor, new Vector3(0, 6, 0));
+        Play.Wait(0.1f);
         Engine.Touch(scene.items["Frame1"], scene.places["frames"]);
         Engine.Touch(scene.items["Frame2"], scene.places["frames"]);
         Engine.Touch(scene.items["Blocks1"], scene.places["blocks"]);
@@ -72,13 +81,18 @@ public class ItemTests
         Engine.Touch(scene.items["Plate1"], scene.places["plates"]);
         Play.Wait(5);
         Assert.Equal(4, scene.quest.questNum);
-        Assert.Equal(new[] { 100f, 100f }, scene.quest.frameUnloadCheck.frameList);
+        Assert.Equal(new[] { 80f, 100f }, scene.quest.frameUnloadCheck.frameList);
 
         GameObject extra = new GameObject("Frame3") { tag = "Frame" };
         extra.AddComponent<CreateItem>().frame = true;
         Engine.Touch(extra.AddComponent<Collider>(), scene.places["frames"]);
         Play.Wait(0.1f);
         Assert.False(scene.quest.frameUnloadCheck.frameisUnload);
+
+        // The first frame in leaves, and its percentage with it.
+        Engine.Part(scene.items["Frame1"], scene.places["frames"]);
+        Play.Wait(0.1f);
+        Assert.Equal(new[] { 100f, 100f }, scene.quest.frameUnloadCheck.frameList);
     }
 
     [Fact]
@@ -92,17 +106,17 @@ public class ItemTests
         foreach (string item in new[] { "Beam1", "Beam2", "Tube1", "BundleOfTubes1" })
             Engine.Touch(scene.items[item], scene.places["truck"]);
         Play.Wait(0.1f);
-        Engine.Part(scene.items["Beam2"], scene.places["truck"]);
+        Engine.Part(scene.items["Beam1"], scene.places["truck"]);
         Play.Wait(0.1f);
-        Assert.Equal(new[] { 94.5f }, scene.truckLoad.beamList);
-        Engine.Touch(scene.items["Beam2"], scene.places["truck"]);
+        Assert.Equal(new[] { 100f }, scene.truckLoad.beamList);
+        Engine.Touch(scene.items["Beam1"], scene.places["truck"]);
 
         Play.ToStage(scene, 5);
         scene.countdown.totalTime = 320;
         Play.ToStage(scene, 6);
         Play.Wait(1.5f);
         Assert.True(scene.quest.ObjectiveChecktxt.activeSelf);
-        Assert.Equal("LEVEL 1 COMPLETE ! \r\n\r\nItem No.1: Beam DP:   94%\r\nItem No.2: Beam DP:   100%\r\nItem No.3: Tube DP:   50%\r\nItem No.4: Bundle of Tubes DP:   100%"
+        Assert.Equal("LEVEL 1 COMPLETE ! \r\n\r\nItem No.1: Beam DP:   100%\r\nItem No.2: Beam DP:   94%\r\nItem No.3: Tube DP:   50%\r\nItem No.4: Bundle of Tubes DP:   100%"
             + "\r\nTOTAL DURABILTY BONUS SCORE:     774\r\nREMAINING TIME BONUS SCORE:    3200\r\n_______________________________\r\nTOTAL SCORE:   4638", scene.results._text.text);
 
         scene.countdown.totalTime = 299;

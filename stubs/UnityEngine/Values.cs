@@ -68,6 +68,11 @@ namespace UnityEngine
             return Math.Clamp(value, min, max);
         }
 
+        public static float Max(float a, float b)
+        {
+            return Math.Max(a, b);
+        }
+
         // Halves round to even, as Unity's do.
         public static float Round(float f)
         {
