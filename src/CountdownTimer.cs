@@ -40,7 +40,6 @@ public class CountdownTimer : MonoBehaviour {
         // Rounding can give 60. For example, 119.6 s gives 1 min and 60 s, and the carry below
         // turns that into 02:00.
         int seconds = Mathf.RoundToInt(totalSeconds % 60f);
-        string formatSeconds = seconds.ToString();
 
         if (seconds == 60)
         {
