@@ -22,8 +22,7 @@ public class CamCollision : MonoBehaviour
 		float currentDistance;
 		if (Physics.Raycast(transform.position, direction, out hit, maxDistanceToCamera, layers))
 		{
-			float distance = Vector3.Distance(transform.position, hit.point);
-			currentDistance = distance;
+			currentDistance = Vector3.Distance(transform.position, hit.point);
 		}
         else
         {
