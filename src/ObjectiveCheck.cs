@@ -123,7 +123,7 @@ public class ObjectiveCheck : MonoBehaviour
             levelScore = beam1DP + beam2DP + tubeDP + bundleDP + timeLeft + DPBonusScore + timeBonusScore;
             // Stored in a static field so the level total persists across scene loads and is
             // readable without a reference to this component.
-            level1TotalScore = Mathf.RoundToInt(levelScore);
+            level1TotalScore = levelScore;
             _text.text = "LEVEL 1 COMPLETE ! \r\n\r\n" + item1 + "\r\n" + item2 + "\r\n" + item3 + "\r\n" + item4 + "\r\nTOTAL DURABILTY BONUS SCORE:     " + DPBonusScore + "\r\nREMAINING TIME BONUS SCORE:    " + timeBonusScore + "\r\n" + underscore + "\r\nTOTAL SCORE:   " + level1TotalScore;
         }
 
@@ -177,7 +177,7 @@ public class ObjectiveCheck : MonoBehaviour
             }
 
             levelScore = frame1DP + frame2DP + blocksDPF + plateDPF + timeLeft + DPBonusScore + timeBonusScore;
-            level2TotalScore = Mathf.RoundToInt(levelScore);
+            level2TotalScore = levelScore;
             _text.text = "LEVEL 2 COMPLETE ! \r\n\r\n" + item1 + "\r\n" + item2 + "\r\n" + item3 + "\r\n" + item4 + "\r\nTOTAL DURABILTY BONUS SCORE:     " + DPBonusScore + "\r\nREMAINING TIME BONUS SCORE:    " + timeBonusScore + "\r\n" + underscore + "\r\nTOTAL SCORE:   " + level2TotalScore;
         }
         
@@ -242,7 +242,7 @@ public class ObjectiveCheck : MonoBehaviour
             }
 
             levelScore = bundle1DP + bundle2DP + beam1DP + beam2DP + plate1DP + plate2DP + plate3DP + plate4DP + timeLeft + DPBonusScore + timeBonusScore;
-            level3TotalScore = Mathf.RoundToInt(levelScore);
+            level3TotalScore = levelScore;
             _text.text = "LEVEL 3 COMPLETE ! \r\n\r\n" + item1 + "\r\n" + item2 + "\r\n" + item3 + "\r\n" + item4 + "\r\n" + item5 + "\r\n" + item6 +
                 "\r\n" + item7 + "\r\n" + item8 + "\r\nTOTAL DURABILTY BONUS SCORE:     " + DPBonusScore + "\r\nREMAINING TIME BONUS SCORE:    " + timeBonusScore + "\r\n" + underscore + "\r\nTOTAL SCORE:   " + level3TotalScore;
         }
