@@ -73,7 +73,7 @@ public class ItemLoadSystem : MonoBehaviour
                 //Once the item is on the pallet a new item will be added to the list load to register it in
                 load.Add(other.gameObject);
 
-                //Pass the information from the script Create_Items.cs to this script
+                //Pass the information from the script CreateItem.cs to this script
                 int newWeight = other.gameObject.GetComponent<CreateItem>().plateMass;
                 // Copies the item's text as it is now. Later durability changes do not update this
                 // entry.
